@@ -676,7 +676,7 @@ namespace SkyScanner
             }
         }
 
-        void getBody(CosineKitty.Body body, DateTime when, out double az, out double el)
+        internal static void getBody(CosineKitty.Body body, DateTime when, out double az, out double el)
         {
             var observer = new CosineKitty.Observer(Settings.Default.ObserverLattitude, Settings.Default.ObserverLongitude, Settings.Default.ObserverAltitude);
             var at = new CosineKitty.AstroTime(when);

@@ -5,7 +5,6 @@ using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
 using System.Net.Sockets;
-using Favrotor;
 
 
 namespace SkyScanner

@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using NAudio.Wave;
+
+namespace SkyScanner.Tests
+{
+    static class TestHelpers
+    {
+        /// <summary>
+        /// Lets the forms run (timers, Invoke from other threads) until the condition holds
+        /// </summary>
+        public static bool Pump(Func<bool> until, int timeoutMs)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (!until())
+            {
+                if (DateTime.Now > end)
+                {
+                    return false;
+                }
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// One second of a 1 kHz sine, 48 kHz 16-bit stereo, with the given RMS on each channel
+        /// </summary>
+        public static string WriteSineWav(double leftRms, double rightRms)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "skyscanner-" + Guid.NewGuid() + ".wav");
+            byte[] data = new byte[48000 * 4];
+            for (int i = 0; i < 48000; i++)
+            {
+                double s = Math.Sqrt(2) * Math.Sin(2 * Math.PI * 1000 * i / 48000.0);
+                BitConverter.GetBytes((short)Math.Round(leftRms * s)).CopyTo(data, i * 4);
+                BitConverter.GetBytes((short)Math.Round(rightRms * s)).CopyTo(data, i * 4 + 2);
+            }
+            using (WaveFileWriter writer = new WaveFileWriter(path, new WaveFormat(48000, 16, 2)))
+            {
+                writer.Write(data, 0, data.Length);
+            }
+            return path;
+        }
+
+        public static double Db(double rms)
+        {
+            return 20 * Math.Log10(rms / 32768);
+        }
+
+        /// <summary>
+        /// Plays the WAV file through the sound stand-in, as SKYSCANNER_WAV does for the program
+        /// </summary>
+        public static void UseWav(string path)
+        {
+            Environment.SetEnvironmentVariable("SKYSCANNER_WAV", path);
+        }
+
+        /// <summary>
+        /// Ends the sound input and closes the noise window
+        /// </summary>
+        public static void CloseNoiseForm(NoiseMeasureForm form)
+        {
+            UseWav(null);
+            form.initSound(false);
+            Pump(() => false, 700);
+            form.Dispose();
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        public static void Click(object owner, string name)
+        {
+            object control = Field<object>(owner, name);
+            if (control is ToolStripItem)
+            {
+                ((ToolStripItem)control).PerformClick();
+            }
+            else
+            {
+                ((Button)control).PerformClick();
+            }
+        }
+
+        /// <summary>
+        /// A local port whose next port is free too
+        /// </summary>
+        public static int FreePortPair()
+        {
+            while (true)
+            {
+                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                try
+                {
+                    new UdpClient(new IPEndPoint(IPAddress.Any, port)).Close();
+                    new UdpClient(new IPEndPoint(IPAddress.Any, port + 1)).Close();
+                    return port;
+                }
+                catch (SocketException)
+                {
+                }
+            }
+        }
+
+        public static void SetRotorLimits()
+        {
+            Properties.Settings.Default.MinRotorAzimuth = 0;
+            Properties.Settings.Default.MaxRotorAzimuth = 360;
+            Properties.Settings.Default.MinRotorElevation = 0;
+            Properties.Settings.Default.MaxRotorElevation = 90;
+            Properties.Settings.Default.HysteresisTracking = 1;
+        }
+    }
+}

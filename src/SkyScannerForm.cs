@@ -37,7 +37,7 @@ namespace SkyScanner
         private readonly ZoneInfoOrderingClass zoneOrdering = new ZoneInfoOrderingClass();
         private readonly CultureInfo us = new CultureInfo("en-US");
         private volatile bool scanRunning = false;
-        private string scanStatus = "";
+        internal string scanStatus = "";
         private bool blink = false;
 
         public SkyScannerForm()

@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Globalization;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+
+namespace SkyScanner.Tests
+{
+    /// <summary>
+    /// The main window as Program creates it
+    /// </summary>
+    public class SkyScannerFormTests
+    {
+        private static SkyScannerForm openMainWindow(string rotorType, int port, params string[] keepoutAreas)
+        {
+            Properties.Settings.Default.Resolution = 10;
+            Properties.Settings.Default.rotorType = rotorType;
+            Properties.Settings.Default.rotorIPAddr = "127.0.0.1";
+            Properties.Settings.Default.rotorIPPort = port;
+            Properties.Settings.Default.KeepoutAreas = new StringCollection();
+            Properties.Settings.Default.KeepoutAreas.AddRange(keepoutAreas);
+            Properties.Settings.Default.SoundDevice = "Microsoft Sound Mapper";
+            Properties.Settings.Default.SignalGraphAverage = 2;
+            Properties.Settings.Default.LeftChannel = true;
+            Properties.Settings.Default.WarnBeforeScan = false;
+            Properties.Settings.Default.SkipSun = false;
+            Properties.Settings.Default.AnimateZones = false;
+            TestHelpers.SetRotorLimits();
+            SkyScannerForm form = new SkyScannerForm();
+            form.Show();
+            return form;
+        }
+
+        private static void close(SkyScannerForm form)
+        {
+            form.Close();
+            TestHelpers.CloseNoiseForm(form.noiseForm);
+        }
+
+        /// <summary>
+        /// Selects zones with the Select zones dialog, as the user does
+        /// </summary>
+        private static SelectZonesDlg selectZones(SkyScannerForm form, int azStart, int azEnd, int elStart, int elEnd)
+        {
+            Properties.Settings.Default.AzZoneStart = azStart;
+            Properties.Settings.Default.AzZoneEnd = azEnd;
+            Properties.Settings.Default.ElZoneStart = elStart;
+            Properties.Settings.Default.ElZoneEnd = elEnd;
+            Properties.Settings.Default.ZoneElevationFirst = true;
+            TestHelpers.Click(form, "selectZonesToolStripMenuItem");
+            TestHelpers.Click(form.selectZonesDlg, "btnSelect");
+            return form.selectZonesDlg;
+        }
+
+        private static string[] positions(IEnumerable<SkyScannerForm.ZoneInfo> zones)
+        {
+            return zones.Select(z => z.Azimuth + "/" + z.Elevation).ToArray();
+        }
+
+        [Fact]
+        public void SelectZonesSweepsInOrderDeselectsAllAndClearsMeasurementsOfItsRange()
+        {
+            TestHelpers.UseWav(null);
+            SkyScannerForm form = openMainWindow("None", 0);
+            try
+            {
+                SelectZonesDlg dialog = selectZones(form, 0, 30, 0, 10);
+                string[] sweep = { "5/5", "15/5", "25/5", "25/15", "15/15", "5/15" };
+                Assert.Equal(sweep, positions(form.scanList));
+                Assert.Equal(sweep.OrderBy(p => p), positions(form.zones.Where(z => z.Selected)).OrderBy(p => p));
+
+                form.findZone(5, 5).NoiseMeasurement = new NoiseMeasurement(-20, 5, 5, 0, 0);
+                form.findZone(35, 5).NoiseMeasurement = new NoiseMeasurement(-20, 35, 5, 0, 0);
+                // Clear measurements, past its Yes/No question
+                dialog.GetType().GetMethod("loopZones", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(dialog, new object[] { EventArgs.Empty, false, true });
+                Assert.Null(form.findZone(5, 5).NoiseMeasurement);
+                Assert.NotNull(form.findZone(35, 5).NoiseMeasurement);
+
+                selectZones(form, 0, 30, 0, 10);
+                TestHelpers.Click(dialog, "btnDeselectAll");
+                Assert.Empty(form.scanList);
+                Assert.DoesNotContain(form.zones, z => z.Selected);
+            }
+            finally
+            {
+                close(form);
+            }
+        }
+
+        [Fact]
+        public void KeepoutAreaHoldsTheZonesWhoseCentreLiesWithinBothRanges()
+        {
+            TestHelpers.UseWav(null);
+            SkyScannerForm form = openMainWindow("None", 0, "  5.0, 14.9 ;  0.0,  5.0");
+            try
+            {
+                Assert.True(form.isKeepOut(form.findZone(5, 5)));
+                Assert.False(form.isKeepOut(form.findZone(15, 5)));
+                Assert.False(form.isKeepOut(form.findZone(5, 15)));
+            }
+            finally
+            {
+                close(form);
+            }
+        }
+
+        [Fact]
+        public void ScanMeasuresEachSelectedZoneAtTheRotorPositionAndSkipsKeepoutAreas()
+        {
+            int port = TestHelpers.FreePortPair();
+            List<string> commanded = new List<string>();
+            using (UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, port)))
+            {
+                // A PstRotator that reaches each commanded position at once
+                string az = "0.0", el = "0.0";
+                Thread rotorPeer = new Thread(() =>
+                {
+                    try
+                    {
+                        while (true)
+                        {
+                            IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
+                            string text = Encoding.UTF8.GetString(peer.Receive(ref from));
+                            Match target = Regex.Match(text, "<AZIMUTH>(.*)</AZIMUTH>.*<ELEVATION>(.*)</ELEVATION>");
+                            if (target.Success)
+                            {
+                                az = target.Groups[1].Value;
+                                el = target.Groups[2].Value;
+                                lock (commanded)
+                                {
+                                    commanded.Add(az + "/" + el);
+                                }
+                            }
+                            else
+                            {
+                                IPEndPoint answerTo = new IPEndPoint(IPAddress.Loopback, port + 1);
+                                foreach (string answer in new[] { "AZ:" + az, "EL:" + el })
+                                {
+                                    byte[] data = Encoding.UTF8.GetBytes(answer);
+                                    peer.Send(data, data.Length, answerTo);
+                                }
+                            }
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                });
+                rotorPeer.IsBackground = true;
+                rotorPeer.Start();
+
+                TestHelpers.UseWav(TestHelpers.WriteSineWav(3276.8, 3276.8));
+                SkyScannerForm form = openMainWindow("PstRotator (UDP)", port, " 10.0, 20.0 ;  0.0, 10.0");
+                try
+                {
+                    Assert.True(TestHelpers.Pump(() => form.rotor.isRotorActive(), 5000));
+                    selectZones(form, 0, 30, 0, 0);
+                    Assert.Equal(new[] { "5/5", "15/5", "25/5" }, positions(form.scanList));
+
+                    TestHelpers.Click(form, "startScanToolStripMenuItem");
+                    Assert.True(TestHelpers.Pump(() => form.scanStatus == "Scan done", 30000));
+
+                    foreach (double azimuth in new double[] { 5, 25 })
+                    {
+                        NoiseMeasurement measurement = form.findZone(azimuth, 5).NoiseMeasurement;
+                        Assert.InRange(measurement.noise, -20.1, -19.9);
+                        Assert.Equal(azimuth, measurement.azAntenna);
+                        Assert.Equal(5, measurement.elAntenna);
+                    }
+                    Assert.Null(form.findZone(15, 5).NoiseMeasurement);
+                    lock (commanded)
+                    {
+                        Assert.Equal(new[] { "5.0/5.0", "25.0/5.0" }, commanded);
+                    }
+                }
+                finally
+                {
+                    close(form);
+                }
+            }
+        }
+    }
+}

@@ -79,21 +79,22 @@ namespace SkyScanner
 			byte[] buf = new byte[sp.BytesToRead];
 			sp.Read(buf, 0, buf.Length);
 			strResponse += Encoding.ASCII.GetString(buf);
-			int end = strResponse.IndexOfAny(new char[] { '\r', '\n' });
-			if (end < 0)
-				return;
-			string reply = strResponse.Substring(0, end);
-			strResponse = strResponse.Substring(end + 1);
-			MatchCollection values = Regex.Matches(reply, @"[+=]\s*(\d+)");
-			if (values.Count == 2)
+			int end;
+			while ((end = strResponse.IndexOfAny(new char[] { '\r', '\n' })) >= 0)
 			{
-				currentAz = double.Parse(values[0].Groups[1].Value, new CultureInfo("en-US").NumberFormat);
-				currentEl = double.Parse(values[1].Groups[1].Value, new CultureInfo("en-US").NumberFormat);
-				timeStamplastMessage = DateTime.Now;
-			}
-			else if (reply.Length > 0)
-			{
-				Console.WriteLine("GS-232, could not decode [" + reply + "]");
+				string reply = strResponse.Substring(0, end);
+				strResponse = strResponse.Substring(end + 1);
+				MatchCollection values = Regex.Matches(reply, @"[+=]\s*(\d+)");
+				if (values.Count == 2)
+				{
+					currentAz = double.Parse(values[0].Groups[1].Value, new CultureInfo("en-US").NumberFormat);
+					currentEl = double.Parse(values[1].Groups[1].Value, new CultureInfo("en-US").NumberFormat);
+					timeStamplastMessage = DateTime.Now;
+				}
+				else if (reply.Length > 0)
+				{
+					Console.WriteLine("GS-232, could not decode [" + reply + "]");
+				}
 			}
 		}
 

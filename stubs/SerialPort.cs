@@ -100,8 +100,17 @@ namespace System.IO.Ports
 
         public void Close()
         {
-            input?.Dispose();
-            output?.Dispose();
+            foreach (FileStream stream in new[] { input, output })
+            {
+                try
+                {
+                    stream?.Dispose();
+                }
+                catch (IOException)
+                {
+                    // The device is gone already
+                }
+            }
             input = null;
             output = null;
         }

@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace SkyScanner.Tests
@@ -48,12 +49,12 @@ namespace SkyScanner.Tests
         /// </summary>
         private static SelectZonesDlg selectZones(SkyScannerForm form, int azStart, int azEnd, int elStart, int elEnd)
         {
-            Properties.Settings.Default.AzZoneStart = azStart;
-            Properties.Settings.Default.AzZoneEnd = azEnd;
-            Properties.Settings.Default.ElZoneStart = elStart;
-            Properties.Settings.Default.ElZoneEnd = elEnd;
             Properties.Settings.Default.ZoneElevationFirst = true;
             TestHelpers.Click(form, "selectZonesToolStripMenuItem");
+            TestHelpers.Field<NumericUpDown>(form.selectZonesDlg, "nudAzStart").Value = azStart;
+            TestHelpers.Field<NumericUpDown>(form.selectZonesDlg, "nudAzEnd").Value = azEnd;
+            TestHelpers.Field<NumericUpDown>(form.selectZonesDlg, "nudElStart").Value = elStart;
+            TestHelpers.Field<NumericUpDown>(form.selectZonesDlg, "nudElEnd").Value = elEnd;
             TestHelpers.Click(form.selectZonesDlg, "btnSelect");
             return form.selectZonesDlg;
         }
@@ -112,7 +113,7 @@ namespace SkyScanner.Tests
         }
 
         [Fact]
-        public void ScanMeasuresEachSelectedZoneAtTheRotorPositionAndSkipsKeepoutAreas()
+        public void ScanMeasuresEachSelectedZoneAtTheRotorPositionAndSkipsKeepoutAreasAndTheSun()
         {
             int port = TestHelpers.FreePortPair();
             List<string> commanded = new List<string>();
@@ -156,28 +157,46 @@ namespace SkyScanner.Tests
                 rotorPeer.IsBackground = true;
                 rotorPeer.Start();
 
+                // An observer for whom the Sun stands well above the horizon now
+                Properties.Settings.Default.ObserverLattitude = 0;
+                double sunAz = 0, sunEl = -90;
+                for (int longitude = -180; sunEl < 20 || sunEl > 60; longitude += 15)
+                {
+                    Properties.Settings.Default.ObserverLongitude = longitude;
+                    NoiseMeasureForm.getBody(CosineKitty.Body.Sun, DateTime.Now, out sunAz, out sunEl);
+                }
+
                 TestHelpers.UseWav(TestHelpers.WriteSineWav(3276.8, 3276.8));
-                SkyScannerForm form = openMainWindow("PstRotator (UDP)", port, " 10.0, 20.0 ;  0.0, 10.0");
+                double sunZone = 5 + Math.Floor(sunAz / 10) * 10, measured = (sunZone + 180) % 360, keptOut = (measured + 20) % 360, alsoMeasured = (measured + 40) % 360;
+                SkyScannerForm form = openMainWindow("PstRotator (UDP)", port, (int)keptOut - 5 + "," + ((int)keptOut + 5) + " ; 0,10");
+                Properties.Settings.Default.SkipSun = true;
+                Properties.Settings.Default.SkipSunDegrees = 10;
                 try
                 {
                     Assert.True(TestHelpers.Pump(() => form.rotor.isRotorActive(), 5000));
-                    selectZones(form, 0, 30, 0, 0);
-                    Assert.Equal(new[] { "5/5", "15/5", "25/5" }, positions(form.scanList));
+                    double sunZoneEl = 5 + Math.Floor(sunEl / 10) * 10;
+                    selectZones(form, (int)sunZone - 5, (int)sunZone - 5, (int)sunZoneEl - 5, (int)sunZoneEl - 5);
+                    foreach (double azimuth in new[] { measured, keptOut, alsoMeasured })
+                    {
+                        selectZones(form, (int)azimuth - 5, (int)azimuth - 5, 0, 0);
+                    }
+                    Assert.Equal(4, form.scanList.Count);
 
                     TestHelpers.Click(form, "startScanToolStripMenuItem");
                     Assert.True(TestHelpers.Pump(() => form.scanStatus == "Scan done", 30000));
 
-                    foreach (double azimuth in new double[] { 5, 25 })
+                    foreach (double azimuth in new[] { measured, alsoMeasured })
                     {
                         NoiseMeasurement measurement = form.findZone(azimuth, 5).NoiseMeasurement;
                         Assert.InRange(measurement.noise, -20.1, -19.9);
                         Assert.Equal(azimuth, measurement.azAntenna);
                         Assert.Equal(5, measurement.elAntenna);
                     }
-                    Assert.Null(form.findZone(15, 5).NoiseMeasurement);
+                    Assert.Null(form.findZone(keptOut, 5).NoiseMeasurement);
+                    Assert.Null(form.findZone(sunZone, sunZoneEl).NoiseMeasurement);
                     lock (commanded)
                     {
-                        Assert.Equal(new[] { "5.0/5.0", "25.0/5.0" }, commanded);
+                        Assert.Equal(new[] { measured.ToString("F1", CultureInfo.InvariantCulture) + "/5.0", alsoMeasured.ToString("F1", CultureInfo.InvariantCulture) + "/5.0" }, commanded);
                     }
                 }
                 finally

@@ -420,7 +420,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
             {
                 GetToolTipText?.Invoke(this, args);
             }
-            toolTip.SetToolTip(this, args.Text);
+            if (args.Text != "")
+            {
+                toolTip.Show(args.Text, this, e.X + 12, e.Y + 12);
+            }
+            else
+            {
+                toolTip.Hide(this);
+            }
         }
 
         protected override void Dispose(bool disposing)

@@ -32,30 +32,17 @@ namespace SkyScanner.Tests
         }
 
         [Fact]
-        public void LiveLevelIsTheRmsInDecibelsOfFullScale()
+        public void LiveLevelIsTheRmsOfTheChosenChannelInDecibelsOfFullScale()
         {
-            NoiseMeasureForm form = openNoiseForm(TestHelpers.WriteSineWav(1000, 1000));
+            NoiseMeasureForm form = openNoiseForm(TestHelpers.WriteSineWav(1000, 100));
             try
             {
-                double expected = TestHelpers.Db(1000);
-                Assert.True(TestHelpers.Pump(() => System.Math.Abs(shown(form, "lblNoise2") - expected) < 0.1, 5000));
-                Assert.InRange(form.currentNoiseLevel, expected - 0.1, expected + 0.1);
-            }
-            finally
-            {
-                TestHelpers.CloseNoiseForm(form);
-            }
-        }
+                double left = TestHelpers.Db(1000), right = TestHelpers.Db(100);
+                Assert.True(TestHelpers.Pump(() => System.Math.Abs(shown(form, "lblNoise2") - left) < 0.1, 5000));
+                Assert.InRange(form.currentNoiseLevel, left - 0.1, left + 0.1);
 
-        [Fact]
-        public void LeftChannelSettingPicksTheChannelThatIsMeasured()
-        {
-            NoiseMeasureForm form = openNoiseForm(TestHelpers.WriteSineWav(3276.8, 327.68));
-            try
-            {
-                Assert.True(TestHelpers.Pump(() => System.Math.Abs(form.currentNoiseLevel - -20) < 0.1, 5000));
                 Properties.Settings.Default.LeftChannel = false;
-                Assert.True(TestHelpers.Pump(() => System.Math.Abs(form.currentNoiseLevel - -40) < 0.1, 5000));
+                Assert.True(TestHelpers.Pump(() => System.Math.Abs(form.currentNoiseLevel - right) < 0.1, 5000));
             }
             finally
             {

@@ -75,8 +75,6 @@ namespace SkyScanner
         private void makeZones()
         {
             double resolution = Properties.Settings.Default.Resolution;
-            zones.Clear();
-            scanList.Clear();
             for (int az = 0; az * resolution < 360; az++)
             {
                 for (int el = 0; el * resolution < 90; el++)

@@ -231,13 +231,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class Series
     {
-        public Series() { }
-
-        public Series(string name)
-        {
-            Name = name;
-        }
-
         public string Name { get; set; }
         public DataPointCollection Points { get; } = new DataPointCollection();
         public SeriesChartType ChartType { get; set; }
@@ -258,7 +251,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
         public Series Add(string name)
         {
-            Series series = new Series(name);
+            Series series = new Series { Name = name };
             Add(series);
             return series;
         }

@@ -76,7 +76,7 @@ namespace NAudio.Wave
 
         public void Dispose()
         {
-            recording = false;
+            StopRecording();
         }
 
         /// <summary>

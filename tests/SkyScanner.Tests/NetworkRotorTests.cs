@@ -24,13 +24,6 @@ namespace SkyScanner.Tests
             peer.Send(data, data.Length, to);
         }
 
-        private static bool hasPosition(rotorInterface rotor, double azimuth, double elevation)
-        {
-            double az = 0, el = 0;
-            rotor.getCurrentPosition(ref az, ref el);
-            return az == azimuth && el == elevation && rotor.isRotorActive();
-        }
-
         [Fact]
         public void PstRotatorIsPolledAnswersOnTheNextPortAndGetsClampedTargets()
         {
@@ -48,7 +41,7 @@ namespace SkyScanner.Tests
                     IPEndPoint answerTo = new IPEndPoint(IPAddress.Loopback, port + 1);
                     send(peer, "AZ:123.4", answerTo);
                     send(peer, "EL:45.6", answerTo);
-                    Assert.True(TestHelpers.Pump(() => hasPosition(rotor, 123.4, 45.6), 3000));
+                    Assert.True(TestHelpers.Pump(() => TestHelpers.HasPosition(rotor, 123.4, 45.6), 3000));
 
                     rotor.sendPosition(370, -5, "Zone");
                     string command;
@@ -80,7 +73,7 @@ namespace SkyScanner.Tests
                     IPEndPoint from;
                     Assert.Equal("POLL", receive(peer, out from));
                     send(peer, "AZ=299.7,EL=24.5", from);
-                    Assert.True(TestHelpers.Pump(() => hasPosition(rotor, 299.7, 24.5), 3000));
+                    Assert.True(TestHelpers.Pump(() => TestHelpers.HasPosition(rotor, 299.7, 24.5), 3000));
 
                     rotor.sendPosition(-10, 100, "Zone");
                     string command;
@@ -118,7 +111,7 @@ namespace SkyScanner.Tests
                     Assert.Equal("{\"POLL\"}", line);
                     writer.Write("{\"AZ\":12.5,\"EL\":33.25}");
                     writer.Flush();
-                    Assert.True(TestHelpers.Pump(() => hasPosition(rotor, 12.5, 33.25), 3000));
+                    Assert.True(TestHelpers.Pump(() => TestHelpers.HasPosition(rotor, 12.5, 33.25), 3000));
 
                     rotor.sendPosition(400, 100, "Zone");
                     do

@@ -104,13 +104,6 @@ namespace SkyScanner.Tests
 
     public class SerialRotorTests
     {
-        private static bool hasPosition(rotorInterface rotor, double azimuth, double elevation)
-        {
-            double az = 0, el = 0;
-            rotor.getCurrentPosition(ref az, ref el);
-            return Math.Abs(az - azimuth) < 1e-9 && Math.Abs(el - elevation) < 1e-9 && rotor.isRotorActive();
-        }
-
         [Fact]
         public void Oe5jflPollsInTenthsWithTheElevationOffsetAndSendsClampedTargets()
         {
@@ -122,7 +115,7 @@ namespace SkyScanner.Tests
                 Assert.True(rotor.initCommunication(device.DevicePath, 9600));
                 try
                 {
-                    Assert.True(TestHelpers.Pump(() => hasPosition(rotor, 123.4, 24.5), 5000));
+                    Assert.True(TestHelpers.Pump(() => TestHelpers.HasPosition(rotor, 123.4, 24.5), 5000));
 
                     rotor.sendPosition(400, 95, "Zone");
                     Assert.True(TestHelpers.Pump(() => device.Received.Contains("!d0010!e3600!f0900"), 3000), device.Received);
@@ -146,9 +139,9 @@ namespace SkyScanner.Tests
                 Assert.True(rotor.initCommunication(device.DevicePath, 9600));
                 try
                 {
-                    Assert.True(TestHelpers.Pump(() => hasPosition(rotor, 123, 45), 5000));
+                    Assert.True(TestHelpers.Pump(() => TestHelpers.HasPosition(rotor, 123, 45), 5000));
                     reply = "AZ=200  EL=030\r\n";
-                    Assert.True(TestHelpers.Pump(() => hasPosition(rotor, 200, 30), 5000));
+                    Assert.True(TestHelpers.Pump(() => TestHelpers.HasPosition(rotor, 200, 30), 5000));
 
                     rotor.sendPosition(370.4, 45.6, "Zone");
                     Assert.True(TestHelpers.Pump(() => device.Received.Contains("W360 046\r"), 3000), device.Received);

@@ -114,6 +114,16 @@ namespace SkyScanner.Tests
             }
         }
 
+        /// <summary>
+        /// The rotor reports this position and counts as active
+        /// </summary>
+        public static bool HasPosition(rotorInterface rotor, double azimuth, double elevation)
+        {
+            double az = 0, el = 0;
+            rotor.getCurrentPosition(ref az, ref el);
+            return az == azimuth && el == elevation && rotor.isRotorActive();
+        }
+
         public static void SetRotorLimits()
         {
             Properties.Settings.Default.MinRotorAzimuth = 0;

@@ -797,6 +797,7 @@ namespace SkyScanner
         {
             this.paused = false;
             btnPause.Text = " Pause";
+            pauseSignal.Points.Clear();
             initChart();
         }
 

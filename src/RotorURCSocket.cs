@@ -44,8 +44,9 @@ namespace SkyScanner
 		}
 		public override bool sendPosition(double azimuth, double elevation, string satName)
 		{
-			// Unlike the other rotor types, this one sends the target without clamping it to the
-			// configured limits.
+			// guard the rotor limits
+			azimuth = Math.Max(Properties.Settings.Default.MinRotorAzimuth, Math.Min(Properties.Settings.Default.MaxRotorAzimuth, azimuth));
+			elevation = Math.Max(Properties.Settings.Default.MinRotorElevation, Math.Min(Properties.Settings.Default.MaxRotorElevation, elevation));
 			base.sendPosition(azimuth, elevation, satName);
 			// tell where to go
 			string strCommand = "{\"GOTO\":[" + azimuth.ToString("F2", new CultureInfo("en-US")) + "," + elevation.ToString("F2",new CultureInfo("en-US")) + "]}";

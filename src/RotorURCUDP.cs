@@ -74,7 +74,7 @@ namespace SkyScanner
 			}
 			base.sendPosition(azimuth, elevation, satName);
 			// tell where to go
-			string strCommand = "SN" + satName + " AZ" + azimuth.ToString("F1")  + " EL" + elevation.ToString("F1") + " UP" + 0 + " UM" + 0 + " DNUSB DMUSB MA4711 RR-0,123456" + "\r\n";
+			string strCommand = "SN" + satName + " AZ" + azimuth.ToString("F1", new CultureInfo("en-US"))  + " EL" + elevation.ToString("F1", new CultureInfo("en-US")) + " UP" + 0 + " UM" + 0 + " DNUSB DMUSB MA4711 RR-0,123456" + "\r\n";
 			return sendData(strCommand);
 		}
 		//***************** initCommunication ********************************************

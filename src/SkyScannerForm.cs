@@ -65,6 +65,8 @@ namespace SkyScanner
         {
             scanRunning = false;
             rotor.Close();
+            // Hiding the noise window saves its settings
+            noiseForm.Hide();
         }
 
         #region Zones
@@ -383,7 +385,7 @@ namespace SkyScanner
                         {
                             g.FillRectangle(brush, box);
                         }
-                        g.DrawString(zone.NoiseMeasurement.noise.ToString("F1", us), Font, Brushes.White, box, center);
+                        g.DrawString(zone.NoiseMeasurement.noise.ToString("F1", us), Font, Brushes.White, new PointF(box.X + box.Width / 2, box.Y + box.Height / 2), center);
                     }
                     if (isKeepOut(zone))
                     {
@@ -441,7 +443,9 @@ namespace SkyScanner
             rotor.getCurrentPosition(ref az, ref el);
             rotor.getSetPosition(ref setAz, ref setEl);
             tsslRotor.Text = Properties.Settings.Default.rotorType + (rotor.isRotorActive() ? ": active" : ": not active");
-            tsslPosition.Text = "Az/El " + az.ToString("F1", us) + "/" + el.ToString("F1", us) + ", set " + setAz.ToString("F1", us) + "/" + setEl.ToString("F1", us);
+            // 4711 marks that no position was set
+            tsslPosition.Text = "Az/El " + az.ToString("F1", us) + "/" + el.ToString("F1", us)
+                + (setAz != 4711 && setEl != 4711 ? ", set " + setAz.ToString("F1", us) + "/" + setEl.ToString("F1", us) : "");
             tsslScan.Text = scanStatus;
             blink = !blink;
             pbSkyMap.Invalidate();

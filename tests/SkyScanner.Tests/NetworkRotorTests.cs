@@ -1,8 +1,10 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 namespace SkyScanner.Tests
@@ -75,7 +77,11 @@ namespace SkyScanner.Tests
                     send(peer, "AZ=299.7,EL=24.5", from);
                     Assert.True(TestHelpers.Pump(() => TestHelpers.HasPosition(rotor, 299.7, 24.5), 3000));
 
+                    // A comma-decimal culture still sends points
+                    CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
                     rotor.sendPosition(-10, 100, "Zone");
+                    Thread.CurrentThread.CurrentCulture = culture;
                     string command;
                     do
                     {
@@ -91,7 +97,7 @@ namespace SkyScanner.Tests
         }
 
         [Fact]
-        public void UrcSocketConnectsIsPolledAndGetsTargetsUnclamped()
+        public void UrcSocketConnectsIsPolledAndGetsClampedTargets()
         {
             TestHelpers.SetRotorLimits();
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -118,7 +124,7 @@ namespace SkyScanner.Tests
                     {
                         line = readTo(reader, '\r');
                     } while (line == "{\"POLL\"}");
-                    Assert.Equal("{\"GOTO\":[400.00,100.00]}", line);
+                    Assert.Equal("{\"GOTO\":[360.00,90.00]}", line);
                 }
             }
             finally

@@ -43,6 +43,12 @@ namespace SkyScanner.Tests
 
                 Properties.Settings.Default.LeftChannel = false;
                 Assert.True(TestHelpers.Pump(() => System.Math.Abs(form.currentNoiseLevel - right) < 0.1, 5000));
+
+                // Clear all data also drops the points gathered while paused
+                TestHelpers.Click(form, "btnPause");
+                Assert.True(TestHelpers.Pump(() => TestHelpers.Field<Series>(form, "pauseSignal").Points.Count > 0, 3000));
+                TestHelpers.Click(form, "clearDataToolStripMenuItem");
+                Assert.Empty(TestHelpers.Field<Series>(form, "pauseSignal").Points);
             }
             finally
             {

@@ -113,6 +113,109 @@ namespace SkyScanner.Tests
         }
 
         [Fact]
+        public void ClosingTheMainWindowSavesTheNoiseWindowsAverageAndScrollPosition()
+        {
+            TestHelpers.UseWav(null);
+            Properties.Settings.Default.SignalScroll = -50;
+            SkyScannerForm form = openMainWindow("None", 0);
+            try
+            {
+                TestHelpers.Type(form.noiseForm, "tbAverage", "7");
+                TestHelpers.Field<ScrollBar>(form.noiseForm, "vsbSignalScroll").Value = -53;
+                form.Close();
+                Properties.Settings.Default.Reload();
+                Assert.Equal(7, Properties.Settings.Default.SignalGraphAverage);
+                Assert.Equal(-53, Properties.Settings.Default.SignalScroll);
+            }
+            finally
+            {
+                close(form);
+            }
+        }
+
+        [Fact]
+        public void SettingsTakesTheGridLocatorAndTheMainWindowConnectsTheSavedRotor()
+        {
+            TestHelpers.UseWav(null);
+            int port = TestHelpers.FreePortPair();
+            using (UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, port)))
+            {
+                peer.Client.ReceiveTimeout = 5000;
+                SkyScannerForm form = openMainWindow("None", 0);
+                Properties.Settings.Default.rotorIPAddr = "";
+                DialogResult result = DialogResult.None;
+                try
+                {
+                    TestHelpers.OnDialog<SettingsForm>(dialog =>
+                    {
+                        TestHelpers.Type(dialog, "tbGrid", "JO59jw");
+                        TestHelpers.Click(dialog, "btnUseGrid");
+                        TestHelpers.Field<ComboBox>(dialog, "cbRotor").SelectedItem = "PstRotator (UDP)";
+                        TestHelpers.Type(dialog, "tbRotorIP", "127.0.0.1");
+                        TestHelpers.Type(dialog, "tbRotorIPPort", port.ToString());
+                        TestHelpers.Click(dialog, "btnSaveExit");
+                        result = dialog.DialogResult;
+                    });
+                    TestHelpers.Click(form, "settingsToolStripMenuItem");
+                    Assert.Equal(DialogResult.OK, result);
+                    Properties.Settings.Default.Reload();
+                    Assert.Equal(59.9375, Properties.Settings.Default.ObserverLattitude, 4);
+                    Assert.Equal(10.7917, Properties.Settings.Default.ObserverLongitude, 4);
+                    Assert.Equal("PstRotator (UDP)", Properties.Settings.Default.rotorType);
+                    Assert.Equal("127.0.0.1", Properties.Settings.Default.rotorIPAddr);
+                    Assert.Equal(port, Properties.Settings.Default.rotorIPPort);
+                    Assert.IsType<RotorPST>(form.rotor);
+                    IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
+                    Assert.Equal("<PST>AZ?</PST><PST>EL?</PST>", Encoding.UTF8.GetString(peer.Receive(ref from)));
+                }
+                finally
+                {
+                    close(form);
+                }
+            }
+        }
+
+        [Fact]
+        public void KeepoutAreasAddedModifiedAndDeletedInTheDialogAreSavedAndKeptOut()
+        {
+            TestHelpers.UseWav(null);
+            SkyScannerForm form = openMainWindow("None", 0);
+            try
+            {
+                TestHelpers.OnDialog<KeepoutAreasForm>(dialog =>
+                {
+                    ListBox areas = TestHelpers.Field<ListBox>(dialog, "lbAreas");
+                    Action<string, string, string, string> enter = (azBegin, azEnd, elBegin, elEnd) =>
+                    {
+                        TestHelpers.Type(dialog, "tbBeginningAz", azBegin);
+                        TestHelpers.Type(dialog, "tbEndingAz", azEnd);
+                        TestHelpers.Type(dialog, "tbBeginningEl", elBegin);
+                        TestHelpers.Type(dialog, "tbEndingEl", elEnd);
+                    };
+                    enter("10", "20", "0", "10");
+                    TestHelpers.Click(dialog, "btnAdd");
+                    enter("100", "120", "20", "40");
+                    TestHelpers.Click(dialog, "btnAdd");
+                    areas.SelectedIndex = 1;
+                    enter("30", "50", "0", "20");
+                    TestHelpers.Click(dialog, "btnModify");
+                    areas.SelectedIndex = 0;
+                    TestHelpers.Click(dialog, "btnDelete");
+                    TestHelpers.Click(dialog, "btnSaveExit");
+                });
+                TestHelpers.Click(form, "keepoutAreasToolStripMenuItem");
+                Properties.Settings.Default.Reload();
+                Assert.Equal(new[] { " 30.0, 50.0 ;   0.0, 20.0" }, Properties.Settings.Default.KeepoutAreas.Cast<string>());
+                Assert.True(form.isKeepOut(form.findZone(45, 15)));
+                Assert.False(form.isKeepOut(form.findZone(15, 5)));
+            }
+            finally
+            {
+                close(form);
+            }
+        }
+
+        [Fact]
         public void ScanMeasuresEachSelectedZoneAtTheRotorPositionAndSkipsKeepoutAreasAndTheSun()
         {
             int port = TestHelpers.FreePortPair();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -89,6 +90,34 @@ namespace SkyScanner.Tests
             {
                 ((Button)control).PerformClick();
             }
+        }
+
+        /// <summary>
+        /// Types the text into the text box, as the user does
+        /// </summary>
+        public static void Type(object owner, string name, string text)
+        {
+            TextBox textBox = Field<TextBox>(owner, name);
+            textBox.Text = text;
+            typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(textBox, new object[] { new KeyEventArgs(Keys.Enter) });
+        }
+
+        /// <summary>
+        /// Uses the dialog of this type once a menu item has shown it
+        /// </summary>
+        public static void OnDialog<T>(Action<T> use) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(form => form.Visible);
+                if (dialog != null)
+                {
+                    timer.Dispose();
+                    use(dialog);
+                }
+            };
+            timer.Start();
         }
 
         /// <summary>

@@ -167,8 +167,9 @@ namespace SkyScanner
 
         private void NoiseMeasureForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing only hides the form and cancels the close, so capture and chart data keep
-            // running while it is hidden.
+            // Closing by the user only hides the form and cancels the close, so capture and chart
+            // data keep running while it is hidden; an exit or shutdown is not held up.
+            if (e.CloseReason != CloseReason.UserClosing) return;
             Hide();
             e.Cancel = true;
         }
@@ -361,9 +362,9 @@ namespace SkyScanner
                 
 
             // The top of the Y axis is the scroll centre plus 5 major steps, and the bottom is 10
-            // steps lower. For example, centre -50 at 3 dB per division gives -35 to -65. The
-            // (int) cast truncates fractional steps, so at 0.1 dB the top is centre + 0.
-            int yTmp = center + (int)(5.0 * yStep);
+            // steps lower. For example, centre -50 at 3 dB per division gives -35 to -65, and
+            // at 0.1 dB per division -49.5 to -50.5.
+            double yTmp = center + 5.0 * yStep;
   
             
             
@@ -524,10 +525,10 @@ namespace SkyScanner
             if (average < 0) average = -average;
 
             double rms = (double)squaredSum / (double)(e.BytesRecorded / (channelData * 2));
-            // The DC mean is subtracted from the root of the mean square, and the result is scaled
-            // to full scale (32768). For example, an RMS of 328 with zero mean gives about 0.01,
-            // which the next step turns into -40 dB.
-            rms = (Math.Sqrt(rms) - average) / 32768;
+            // The squared DC mean is subtracted from the mean square, so only the noise around the
+            // mean is left, and its root is scaled to full scale (32768). For example, an RMS of
+            // 328 with zero mean gives about 0.01, which the next step turns into -40 dB.
+            rms = Math.Sqrt(rms - average * average) / 32768;
 
             // Levels below 1e-6 of full scale (-120 dB) are pinned to -120 so that a silent or
             // negative value never reaches Log10.
@@ -826,7 +827,7 @@ namespace SkyScanner
             stripLinePersistent.BackColor = Color.DarkBlue;
             stripLinePersistent.TextLineAlignment = StringAlignment.Near;
             stripLinePersistent.TextAlignment = StringAlignment.Center;
-            stripLinePersistent.Font = new Font(stripLinePersistent.Font.Name, 16);
+            if (stripLinePersistent.Font.Size != 16) stripLinePersistent.Font = new Font(stripLinePersistent.Font.Name, 16);
 
 
             chartSignal.ChartAreas[0].AxisY.StripLines.Add(stripLinePersistent);
@@ -924,6 +925,9 @@ namespace SkyScanner
                     Console.WriteLine("Adding " + pauseSignal.Points.Count+" datapoints");
                 }
 
+
+                // Without a sound device there is no capture and nothing was buffered
+                if (waveIn == null) return;
 
                 // Remove old points
                 int maxPoints = (1000 / waveIn.BufferMilliseconds) * Settings.Default.SignalGraphTimespan;

@@ -46,11 +46,12 @@ namespace SkyScanner
 				serialport.BaudRate = baudrate;
 				serialport.DtrEnable = true;
 				serialport.Handshake = Handshake.None;
-				serialport.DataReceived += new SerialDataReceivedEventHandler(MyPort_DataReceived);
 				serialport.WriteTimeout = 100;
 				serialport.ReadBufferSize = 8192;
 
 				serialport.Open();
+				// Added once the port is open, so a retry after a failed open does not add it twice
+				serialport.DataReceived += new SerialDataReceivedEventHandler(MyPort_DataReceived);
 				Console.WriteLine("Opening serial port");
 
 				if (threadHandler == null || threadHandler.IsAlive == false)
@@ -63,7 +64,7 @@ namespace SkyScanner
 				}
 				return serialport.IsOpen;
 			}
-			catch (IOException exc)
+			catch (Exception exc)
 			{
 				Console.WriteLine("GS-232, could not open port! Exception=" + exc.Message);
 			}

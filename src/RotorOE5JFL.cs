@@ -45,13 +45,13 @@ namespace SkyScanner
 				serialport.BaudRate = baudrate;
 				serialport.DtrEnable = true;
 				serialport.Handshake = Handshake.None;
-				// The handler is added on every successful call; once the port is open, a second
-				// call returns before it reaches this line.
-				serialport.DataReceived += new SerialDataReceivedEventHandler(MyPort_DataReceived);
 				serialport.WriteTimeout = 100;
 				serialport.ReadBufferSize = 8192;
 
 				serialport.Open();
+				// The handler is added once the port is open, so a failed open followed by a retry
+				// does not add it twice; once the port is open, a second call returns earlier.
+				serialport.DataReceived += new SerialDataReceivedEventHandler(MyPort_DataReceived);
 				Console.WriteLine("Opening serial port");
 
 				if (threadHandler == null || threadHandler.IsAlive == false)
@@ -64,7 +64,7 @@ namespace SkyScanner
 				}
 				return serialport.IsOpen;
 			}
-			catch (IOException exc)
+			catch (Exception exc)
 			{
 				Console.WriteLine("OE5JFL, could not open port! Exception=" + exc.Message);
 			}
@@ -76,7 +76,7 @@ namespace SkyScanner
 			byte[] buf = new byte[sp.BytesToRead];
 			sp.Read(buf, 0, buf.Length);
 			string inStr = Encoding.UTF8.GetString(buf);
-			strResponse += inStr;
+			lock (mutTX) strResponse += inStr;
 			Console.WriteLine("Data from rotor=[" + inStr + "], collected string=[" + strResponse + "]");
 			// Replies come in pieces, so nothing is decoded until at least 4 characters have been
 			// collected.
@@ -154,9 +154,10 @@ namespace SkyScanner
 					{
 						try
 						{
-							// This is cleared before each request so the wait below only sees the
-							// reply to this request.
+							// These are cleared before each request so the wait below only sees the
+							// reply to this request, decoded for the axis that was asked for.
 							replyOK = false;
+							azRequest = elRequest = false;
 							switch (pollTimer)
 							{
 								case 0:
@@ -253,6 +254,7 @@ namespace SkyScanner
 				catch (Exception exc)
 				{
 					Console.WriteLine("OE5JFL Senddata:" + exc.ToString());
+					return false;
 				}
 			}
 			return true;

@@ -114,7 +114,7 @@ namespace SkyScanner
 				
 				return true;
 			}
-			catch (IOException exc)
+			catch (Exception exc)
 			{
 				Console.WriteLine("Could not open port! Exception=" + exc.Message);
 			}

@@ -49,7 +49,9 @@ namespace SkyScanner
             Properties.Settings.Default.ElZoneEnd = (double)nudElEnd.Value;
             Properties.Settings.Default.AnimateZones = cbAnimation.Checked;
             Properties.Settings.Default.Save();
-            // and just hide the form instead of closing it
+            // and just hide the form instead of closing it, unless the program exits or the
+            // system shuts down
+            if (e.CloseReason != CloseReason.UserClosing) return;
             Hide();
             e.Cancel = true; // this cancels the close event.
         }
@@ -292,7 +294,9 @@ namespace SkyScanner
                     // Step elevation up after a full azimuth search with a modulus equal to number of zones
                     el += Properties.Settings.Default.Resolution;
 
-                    if (el >= el2 + Properties.Settings.Default.Resolution)
+                    // The rows stop by the same rule as the azimuth row: a centre half a
+                    // resolution past the end lies beyond the chosen range.
+                    if (el >= el2 + Properties.Settings.Default.Resolution / 2)
                     {
                         break;
                     }
@@ -323,11 +327,10 @@ namespace SkyScanner
                     {
                         if (!bounceElevation)
                         {
-                            // This uses a strict > where the azimuth row uses >=, so an elevation
-                            // exactly half a resolution below the end still advances one more
-                            // step. With start 0, end 30 and resolution 10 this column reports 5,
-                            // 15, 25 and 35.
-                            if (el > el2 - Properties.Settings.Default.Resolution / 2)
+                            // Elevation stops advancing once it is within half a resolution of
+                            // the end, as the azimuth row does. With start 0, end 30 and
+                            // resolution 10 this column reports 5, 15 and 25.
+                            if (el >= el2 - Properties.Settings.Default.Resolution / 2)
                             {
                                 reverse = true;
                             }
@@ -383,7 +386,7 @@ namespace SkyScanner
 
                     // This break uses az > az2, while the loop condition uses az2 plus one
                     // resolution, so the column with the last centre beyond az2 is skipped. The
-                    // elevation-first branch breaks only past el2 plus one resolution.
+                    // elevation-first branch breaks half a resolution past el2.
                     if (az > az2)
                     {
                         break;

@@ -231,10 +231,11 @@ namespace SkyScanner
                 // General -----------------------------------------------------
                 try
                 {
-                    // Latitude and longitude are parsed once before being stored, so a bad value
-                    // in either jumps to the error message before either is assigned.
+                    // Latitude, longitude and height are parsed once before being stored, so a bad
+                    // value in any of them jumps to the error message before any is assigned.
                     Convert.ToDouble(tbLattitude.Text, new System.Globalization.CultureInfo("en-US").NumberFormat);
                     Convert.ToDouble(tbLongitude.Text, new System.Globalization.CultureInfo("en-US").NumberFormat);
+                    Convert.ToDouble(tbObserverAltitude.Text, new System.Globalization.CultureInfo("en-US").NumberFormat);
 
                     Properties.Settings.Default.ObserverLattitude = Convert.ToDouble(tbLattitude.Text, new System.Globalization.CultureInfo("en-US").NumberFormat);
                     Properties.Settings.Default.ObserverLongitude = Convert.ToDouble(tbLongitude.Text, new System.Globalization.CultureInfo("en-US").NumberFormat);

@@ -93,6 +93,12 @@ namespace SkyScanner.Tests
                 {
                     rotor.Close();
                 }
+                // A receive port that is taken fails the connection instead of throwing
+                using (UdpClient taken = new UdpClient { ExclusiveAddressUse = true })
+                {
+                    taken.Client.Bind(new IPEndPoint(IPAddress.Any, port + 1));
+                    Assert.False(new RotorURCUDP().initCommunication("127.0.0.1", port, port + 1));
+                }
             }
         }
 

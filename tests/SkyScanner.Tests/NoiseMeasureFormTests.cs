@@ -49,6 +49,17 @@ namespace SkyScanner.Tests
                 Assert.True(TestHelpers.Pump(() => TestHelpers.Field<Series>(form, "pauseSignal").Points.Count > 0, 3000));
                 TestHelpers.Click(form, "clearDataToolStripMenuItem");
                 Assert.Empty(TestHelpers.Field<Series>(form, "pauseSignal").Points);
+
+                // A DC offset is no noise
+                TestHelpers.UseWav(TestHelpers.WriteSineWav(1000, 300, 3000));
+                form.initSound(false);
+                Assert.True(TestHelpers.Pump(() => System.Math.Abs(form.currentNoiseLevel - TestHelpers.Db(300)) < 0.1, 5000));
+
+                // Pause and Run without a sound device
+                Properties.Settings.Default.SoundDevice = "USB Audio CODEC";
+                form.initSound(false);
+                TestHelpers.Click(form, "btnPause");
+                TestHelpers.Click(form, "btnPause");
             }
             finally
             {

@@ -117,6 +117,11 @@ namespace SkyScanner.Tests
                 {
                     Assert.True(TestHelpers.Pump(() => TestHelpers.HasPosition(rotor, 123.4, 24.5), 5000));
 
+                    // An azimuth reply that does not parse leaves the azimuth, and the elevation
+                    // reply after it is read as elevation only
+                    device.Answer = text => text.EndsWith("?o") ? "ERR!" : (text.EndsWith("?p") ? "1245" : null);
+                    Assert.True(TestHelpers.Pump(() => TestHelpers.HasPosition(rotor, 123.4, 34.5), 5000));
+
                     rotor.sendPosition(400, 95, "Zone");
                     Assert.True(TestHelpers.Pump(() => device.Received.Contains("!d0010!e3600!f0900"), 3000), device.Received);
                 }

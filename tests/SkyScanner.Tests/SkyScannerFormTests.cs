@@ -71,7 +71,7 @@ namespace SkyScanner.Tests
             SkyScannerForm form = openMainWindow("None", 0);
             try
             {
-                SelectZonesDlg dialog = selectZones(form, 0, 30, 0, 10);
+                SelectZonesDlg dialog = selectZones(form, 0, 30, 0, 20);
                 string[] sweep = { "5/5", "15/5", "25/5", "25/15", "15/15", "5/15" };
                 Assert.Equal(sweep, positions(form.scanList));
                 Assert.Equal(sweep.OrderBy(p => p), positions(form.zones.Where(z => z.Selected)).OrderBy(p => p));
@@ -84,10 +84,15 @@ namespace SkyScanner.Tests
                 Assert.Null(form.findZone(5, 5).NoiseMeasurement);
                 Assert.NotNull(form.findZone(35, 5).NoiseMeasurement);
 
-                selectZones(form, 0, 30, 0, 10);
+                selectZones(form, 0, 30, 0, 20);
                 TestHelpers.Click(dialog, "btnDeselectAll");
                 Assert.Empty(form.scanList);
                 Assert.DoesNotContain(form.zones, z => z.Selected);
+
+                // Azimuth-first sweeps columns, likewise within the range
+                TestHelpers.Field<RadioButton>(dialog, "rbFinishAzimuth").Checked = true;
+                TestHelpers.Click(dialog, "btnSelect");
+                Assert.Equal(new[] { "5/5", "5/15", "15/15", "15/5", "25/5", "25/15" }, positions(form.scanList));
             }
             finally
             {

@@ -32,16 +32,17 @@ namespace SkyScanner.Tests
 
         /// <summary>
         /// One second of a 1 kHz sine, 48 kHz 16-bit stereo, with the given RMS on each channel
+        /// and DC offset on both
         /// </summary>
-        public static string WriteSineWav(double leftRms, double rightRms)
+        public static string WriteSineWav(double leftRms, double rightRms, double offset = 0)
         {
             string path = Path.Combine(Path.GetTempPath(), "skyscanner-" + Guid.NewGuid() + ".wav");
             byte[] data = new byte[48000 * 4];
             for (int i = 0; i < 48000; i++)
             {
                 double s = Math.Sqrt(2) * Math.Sin(2 * Math.PI * 1000 * i / 48000.0);
-                BitConverter.GetBytes((short)Math.Round(leftRms * s)).CopyTo(data, i * 4);
-                BitConverter.GetBytes((short)Math.Round(rightRms * s)).CopyTo(data, i * 4 + 2);
+                BitConverter.GetBytes((short)Math.Round(leftRms * s + offset)).CopyTo(data, i * 4);
+                BitConverter.GetBytes((short)Math.Round(rightRms * s + offset)).CopyTo(data, i * 4 + 2);
             }
             using (WaveFileWriter writer = new WaveFileWriter(path, new WaveFormat(48000, 16, 2)))
             {

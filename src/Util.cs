@@ -50,10 +50,9 @@ namespace SkyScanner
             // The leftover longitude within its 2-degree square, in minutes, is cut into 5-minute
             // steps, so 120 / 5 = 24 letters.
             double lon2 = (lon1 - 2 * (int)(lon1 / 2)) * 60;
-            // lonchar1 holds the latitude letter and latchar1 holds the longitude letter.
-            char lonchar1 = grid2[(int)(lat2 / 2.5)];
-            char latchar1 = grid2[(int)(((lon2) / 5))];
-            return (gchar2.ToString() + gchar1.ToString() + schar2 + schar1 + latchar1.ToString() + lonchar1.ToString());
+            char latchar1 = grid2[(int)(lat2 / 2.5)];
+            char lonchar1 = grid2[(int)(((lon2) / 5))];
+            return (gchar2.ToString() + gchar1.ToString() + schar2 + schar1 + lonchar1.ToString() + latchar1.ToString());
         }
 
         public static void gridSquareToLatLon(String grid, ref double lat, ref double lon)

@@ -369,7 +369,7 @@ namespace SkyScanner
             
             
 
-            currentChart.ChartAreas[0].AxisY.Maximum = (double)yTmp;
+            currentChart.ChartAreas[0].AxisY.Maximum = yTmp;
             currentChart.ChartAreas[0].AxisY.Minimum = currentChart.ChartAreas[0].AxisY.Maximum - 10.0 * yStep;
         }
 
@@ -509,7 +509,7 @@ namespace SkyScanner
                 // The comparison uses the magnitude but stores the signed sample, so max can end
                 // up negative when the loudest sample is negative.
                 if (abs > max) max = sample;
-                squaredSum += (long)sample * (long)sample;
+                squaredSum += (long)sample * sample;
                 sum += sample;
               
             }
@@ -519,12 +519,12 @@ namespace SkyScanner
             // bytes give 96000 / 4 = 24000. If no bytes were recorded, n is 0 and the average
             // becomes NaN.
             var n = e.BytesRecorded / (channelData * 2);
-            double average = (double)(sum) / (double)n;
+            double average = (double)sum / n;
 
             double level = (max - average) / 32768;
             if (average < 0) average = -average;
 
-            double rms = (double)squaredSum / (double)(e.BytesRecorded / (channelData * 2));
+            double rms = (double)squaredSum / n;
             // The squared DC mean is subtracted from the mean square, so only the noise around the
             // mean is left, and its root is scaled to full scale (32768). For example, an RMS of
             // 328 with zero mean gives about 0.01, which the next step turns into -40 dB.
@@ -558,7 +558,7 @@ namespace SkyScanner
             Invoke(new MethodInvoker(() =>
             {
                 DateTime now = DateTime.Now;
-                string xx = now.ToString("HH:mm:ss");
+                string timeLabel = now.ToString("HH:mm:ss");
                 
 
 
@@ -576,7 +576,7 @@ namespace SkyScanner
                     // Sun and Moon.
                     pRMS1.CustomProperties = "date=" + DateTime.Now.ToString();
 
-                    pRMS1.SetValueXY(xx, currentNoiseLevel);
+                    pRMS1.SetValueXY(timeLabel, currentNoiseLevel);
                     seriesSignal.Points.Add(pRMS1);
                 } else //if paused
                 {
@@ -584,10 +584,10 @@ namespace SkyScanner
                     // the frozen chart can be inspected; they are merged back when running
                     // resumes.
                     DataPoint pRMS2 = new DataPoint();
-                    pRMS2.SetValueXY(xx, currentNoiseLevel);
+                    pRMS2.SetValueXY(timeLabel, currentNoiseLevel);
                     pRMS2.CustomProperties = "date=" + DateTime.Now.ToString();
                     pauseSignal.Points.Add(pRMS2);
-                    Console.WriteLine("Pause:: Adding X=" + xx + ", Y=" + currentNoiseLevel.ToString("F2", new CultureInfo("en-US").NumberFormat));
+                    Console.WriteLine("Pause:: Adding X=" + timeLabel + ", Y=" + currentNoiseLevel.ToString("F2", new CultureInfo("en-US").NumberFormat));
 
                 }
 
